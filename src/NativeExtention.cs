@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class NativeExtention : MonoBehaviour
+public class NativeExtention : MonoBehaviour, INativeExtention
 {
  	public enum EInAppPurchseID
 	{

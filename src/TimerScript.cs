@@ -75,7 +75,7 @@ public class TimerScript : MonoBehaviour {
                 && bChangeWave == false ) {
 
                 UIGameController.Instance.ChangeWaveAnimation();
-                SoundManager.Instance.PlayBGM( SoundManager.BGMLIST.HOWLING, true );
+                SoundManager.Instance.PlayBGM( SoundManager.BGMLIST.HOWLING, true, false );
                 GameManager.Instance.ResetEnemyGenSpeed();
 
                 bChangeWave = true;

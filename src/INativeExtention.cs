@@ -1,0 +1,7 @@
+/// <summary>
+/// Reports a record to a leaderboard of the platform.
+/// </summary>
+public interface INativeExtention
+{
+	void ReportScore( string boardID, int score );
+}
