@@ -182,7 +182,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(AnyInstance))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType))
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType))
 						continue;
 					if (f.IsPublic || f.IsDefined(typeof(SerializeField), false))
 						f.SetValue(target, CopyValue(f.GetValue(source), map));
