@@ -533,11 +533,13 @@ public class UIGameController : MonoBehaviour
     }
 
     /// <summary>
-    /// The lobby scene is requested before the state becomes MENU and the sounds are unmuted.
+    /// Time runs again, as Pause stopped it, and the lobby scene is requested before the state
+    /// becomes MENU and the sounds are unmuted.
     /// MainSoundPlay then swaps the music after 0.5 seconds.
     /// </summary>
     void BackMain()
     {
+        Time.timeScale = 1;
         UIController.SwitchScene(UIController.EUIScene.Lobby);
 
         GameManager.Instance.currState = GameManager.gameState.MENU;

@@ -240,7 +240,7 @@ public class UILobbyController : MonoBehaviour
 
                 popupPanel.GetComponent<UIPopup>().explanationLabel.text = Localization.instance.Get("Coin") + " " + Localization.instance.Get("ShortageMove");
                 popupPanel.GetComponent<UIPopup>().submitLabel.text = Localization.instance.Get("Ok");
-                // The popup's CANCEL result opens the coin purchase panel. SUBMIT does nothing.
+                // The popup's submit result opens the coin purchase panel.
                 popupPanel.GetComponent<UIPopup>().SetClickDelegate(GetCoinClickDelegate);
             }
 
@@ -249,7 +249,7 @@ public class UILobbyController : MonoBehaviour
 		{
             GameObject popupPanel = NGUITools.AddChild(GameObject.Find("Popup Pos"), Resources.Load(@"_UI/Prefeb/Panel Popup") as GameObject);
 
-            popupPanel.GetComponent<UIPopup>().explanationLabel.text = Localization.instance.Get("Slingshot") + Localization.instance.Get("ShortageMove");
+            popupPanel.GetComponent<UIPopup>().explanationLabel.text = Localization.instance.Get("Slingshot") + " " + Localization.instance.Get("ShortageMove");
             popupPanel.GetComponent<UIPopup>().submitLabel.text = Localization.instance.Get("Ok");
             popupPanel.GetComponent<UIPopup>().SetClickDelegate(GetSlingshotClickDelegate);
 		}
@@ -364,8 +364,8 @@ public class UILobbyController : MonoBehaviour
     #region - Call Back
     void GetSlingshotClickDelegate(UIPopupState state)
     {
-        // The popup's cancel result is what leads to the purchase panel.
-        if (state == UIPopupState.CANCEL)
+        // The popup's submit result is what leads to the purchase panel.
+        if (state == UIPopupState.SUBMIT)
         {
             UILobbyController.Instance.ShowSlingshotInAppPanel();
         }
@@ -373,7 +373,7 @@ public class UILobbyController : MonoBehaviour
 
     void GetCoinClickDelegate(UIPopupState state)
     {
-        if (state == UIPopupState.CANCEL)
+        if (state == UIPopupState.SUBMIT)
         {
             UILobbyController.Instance.ShowCoinInAppPanel();
         }
