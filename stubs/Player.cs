@@ -70,9 +70,10 @@ public static class Player
 	}
 
 	/// <summary>Sends OnClick to the active object, unless its collider is switched off.</summary>
-	public static bool Tap(string name)
+	public static bool Tap(string name) { return Tap(GameObject.Find(name), name); }
+
+	public static bool Tap(GameObject go, string name = null)
 	{
-		GameObject go = GameObject.Find(name);
 		if (go == null || (go.collider != null && !go.collider.enabled))
 		{
 			Console.WriteLine("Nothing to tap: " + name);
