@@ -25,7 +25,7 @@ public static class Play
 	public static void StartRound()
 	{
 		Player.Tap("Start Button");
-		Player.Wait(1.2f);
+		Player.Wait(1.6f);
 		if (GameObject.Find("Return Button") != null)
 			Player.Tap("Return Button");
 	}
@@ -33,6 +33,37 @@ public static class Play
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	/// <summary>The wolf nearest the houses that is still coming, or null.</summary>
+	public static enemyManager NearestWolf()
+	{
+		enemyManager nearest = null;
+		foreach (enemyManager wolf in UnityEngine.Object.FindObjectsOfType(typeof(enemyManager)))
+		{
+			if (wolf.currState != enemyManager.state.HITED && wolf.transform.position.z > 4f && wolf.transform.position.y < 3f && (nearest == null || wolf.transform.position.z < nearest.transform.position.z))
+				nearest = wolf;
+		}
+		return nearest;
+	}
+
+	/// <summary>Shoots where the wolf will be when the shot arrives.</summary>
+	public static void ShootWolf(enemyManager wolf)
+	{
+		Vector3 pos = wolf.transform.position;
+		ShootAt(pos + wolf.rigidbody.velocity * ((pos.z - 1f) / peegmoController.Instance.bulletSpeed));
+	}
+
+	/// <summary>Keeps shooting the nearest wolf, as a player defending the sheep does.</summary>
+	public static void Defend(float seconds)
+	{
+		for (float t = 0f; t < seconds; t += 0.4f)
+		{
+			enemyManager wolf = NearestWolf();
+			if (wolf != null)
+				ShootWolf(wolf);
+			Player.Wait(0.33f);
+		}
+	}
 
 	/// <summary>Pulls the slingshot so that the shot flies at the point on the ground.</summary>
 	public static void ShootAt(Vector3 target)
