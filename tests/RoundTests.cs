@@ -1,0 +1,157 @@
+using UnityEngine;
+using Xunit;
+
+public class RoundTests
+{
+	static GameManager Game { get { return GameManager.Instance; } }
+
+	static int Count<T>() where T : Object { return Object.FindObjectsOfType(typeof(T)).Length; }
+
+	static enemyManager WaitForWolf()
+	{
+		for (int i = 0; i < 200 && Play.NearestWolf() == null; i++)
+			Player.Frame();
+		return Play.NearestWolf();
+	}
+
+	[Fact]
+	public void ChoosingAmmoPierceUsedUpBackToStoneAndDogRun()
+	{
+		Play.Start();
+		Play.ToLobby();
+		Player.Tap("Boost3");
+		Player.Tap("Boost2");
+		Play.StartRound();
+		Assert.Equal("skill_pen", GameObject.Find("Slot1/Choose").GetComponent<UISlicedSprite>().spriteName);
+		Player.Tap("Slot1");
+		Assert.Equal(GameManager.bulletOption.PIERCE, Game.currBulletOption);
+
+		Game.bulletCounts[(int)GameManager.bulletOption.PIERCE] = 1;
+		enemyManager wolf = WaitForWolf();
+		Play.ShootWolf(wolf);
+		while (wolf != null && wolf.currState != enemyManager.state.HITED)
+			Player.Frame();
+		Assert.Equal(1, Count<BulletManager>());
+		Player.Wait(3f);
+		Assert.Equal(0, Count<BulletManager>());
+		Assert.Equal(GameManager.bulletOption.NULL, Game.currBulletOption);
+		Assert.True(GameObject.Find("Stone").GetComponent<UICheckbox>().isChecked);
+
+		Player.Tap("Slot1");
+		Assert.Equal(GameManager.bulletOption.NULL, Game.currBulletOption);
+
+		enemyManager inLane = null;
+		while (inLane == null)
+		{
+			Player.Frame();
+			foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
+			{
+				if (System.Math.Abs(w.transform.position.x) < 1f && w.transform.position.z > 6f && w.currState == enemyManager.state.GOTOHOUSE)
+					inLane = w;
+			}
+		}
+		Player.Tap("Slot2");
+		Player.Frame();
+		Assert.Equal(1, Count<DogManager>());
+		Assert.True(Game.bDogsLive);
+		Assert.Equal(9, Game.bulletCounts[(int)GameManager.bulletOption.DOG]);
+		Assert.Equal(GameManager.bulletOption.NULL, Game.currBulletOption);
+		for (int i = 0; i < 120 && inLane.currState != enemyManager.state.HITED; i++)
+			Player.Frame();
+		Assert.Equal(enemyManager.state.HITED, inLane.currState);
+		Player.Wait(5f);
+		Assert.Equal(0, Count<DogManager>());
+		Assert.False(Game.bDogsLive);
+	}
+
+	[Fact]
+	public void WolfTakesASheepFleesAndEscapesThenTheLastSheepEndsTheRound()
+	{
+		Play.Start();
+		Play.ToLobby();
+		Play.StartRound();
+		enemyManager wolf = WaitForWolf();
+		while (!wolf.bKidnap)
+			Player.Frame();
+		GameObject sheep = wolf.kidnappedSheep;
+		Assert.Equal(enemyManager.state.GOTOHOUSE, wolf.currState);
+		Player.Wait(1f);
+		Assert.Equal(enemyManager.state.RUNAWAY, wolf.currState);
+		Assert.Equal(wolf.transform.position.z, sheep.transform.position.z, 1);
+		while (wolf != null)
+			Player.Frame();
+		Assert.True(sheep == null);
+		Assert.Equal(2, Count<SheepScript>());
+
+		while (GameObject.Find("Sheep Add Slider") == null)
+			Player.Frame();
+		Assert.Equal(0, Count<SheepScript>());
+		Assert.Equal(GameManager.gameState.GAME, Game.currState);
+		Player.Wait(1f);
+		Assert.Equal(0.5f, GameObject.Find("Sheep Add Slider").GetComponent<UISlider>().sliderValue, 1);
+		Player.Wait(1.1f);
+		Assert.Equal(GameManager.gameState.GAMEOVER, Game.currState);
+		Assert.Contains("scene: UI GameOver", Player.Look());
+	}
+
+	[Fact]
+	public void HittingTheCarrierBringsTheSheepHomeAsSaved()
+	{
+		Play.Start();
+		Play.ToLobby();
+		Play.StartRound();
+		enemyManager wolf = WaitForWolf();
+		while (!wolf.bKidnap || wolf.currState != enemyManager.state.RUNAWAY)
+			Player.Frame();
+		GameObject sheep = wolf.kidnappedSheep;
+		Vector3 home = sheep.transform.parent.position;
+		Play.ShootWolf(wolf);
+		Player.Wait(1.5f);
+		Assert.Equal(1, Game.p_saveSheep.Value);
+		Assert.Equal("1", Play.Text("Save Count Label"));
+		Assert.Equal(home, sheep.transform.position);
+	}
+
+	[Fact]
+	public void SpecialWolvesComeOnTheirFlagsAndGiliShrugsOffStones()
+	{
+		Play.Start();
+		Play.ToLobby();
+		Play.StartRound();
+		// TimerScript raises one flag for a whole second; each second sends one wolf.
+		Game.bRespwanGili = true;
+		Player.Wait(1f);
+		Game.bRespwanBoss = true;
+		Player.Wait(1f);
+		Game.bRespwanSheepWolf = true;
+		Player.Frame();
+		Game.bRespwanSheepWolf = true;
+		Player.Frame();
+		enemyManager gili = null, boss = null, sheepWolf = null;
+		foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
+		{
+			if (w.enemyKind == 1) gili = w;
+			if (w.enemyKind == 3) boss = w;
+			if (w.enemyKind == 2) sheepWolf = w;
+		}
+		Assert.Equal(140f, gili.healthBarScript.maxHealth);
+		Assert.Equal(420f, boss.healthBarScript.maxHealth);
+		Assert.NotNull(sheepWolf.transform.FindChild("wolf_sheep2"));
+		Assert.Equal(3, Count<enemyManager>() - 1);
+
+		Play.ShootWolf(gili);
+		Player.Wait(2f);
+		Assert.Equal(140f, gili.healthBarScript.currHealth);
+		Assert.True(GameObject.Find("MISS(Clone)") != null);
+		Play.ShootWolf(boss);
+		while (boss.healthBarScript.currHealth == 420f)
+			Player.Frame();
+		Assert.Equal(350f, boss.healthBarScript.currHealth);
+		Assert.Equal(Color.red, boss.transform.FindChild("Bip001/Bip001 Pelvis").renderer.material.GetColor("_Color"));
+		Player.Wait(0.5f);
+		Assert.Equal(Color.white, boss.transform.FindChild("Bip001/Bip001 Pelvis").renderer.material.GetColor("_Color"));
+		Assert.InRange(((Color32)boss.healthBarObj.GetComponent<GUITexture>().color).a, 100, 127);
+		Player.Wait(2f);
+		Assert.Equal(0, ((Color32)boss.healthBarObj.GetComponent<GUITexture>().color).a);
+	}
+}
