@@ -155,3 +155,121 @@ public class RoundTests
 		Assert.Equal(0, ((Color32)boss.healthBarObj.GetComponent<GUITexture>().color).a);
 	}
 }
+
+public class RoundEventTests
+{
+	static GameManager Game { get { return GameManager.Instance; } }
+
+	static int Count<T>() where T : Object { return Object.FindObjectsOfType(typeof(T)).Length; }
+
+	[Fact]
+	public void FoxComesAtTheStartAndDropsItsScoreCoinsAndAnItem()
+	{
+		Play.Start();
+		Play.ToLobby();
+		Play.StartRound();
+		FoxManager fox = (FoxManager)Object.FindObjectOfType(typeof(FoxManager));
+		Assert.True(Game.bFoxLive);
+		Play.ShootAt(fox.transform.position + fox.rigidbody.velocity * 0.5f);
+		while (!fox.bHit)
+			Player.Frame();
+		Assert.Equal(300, ScoreManager.Instance.GetGameScore());
+		Player.Wait(0.5f);
+		Assert.Equal(30, Game.coinInPlay);
+		Player.Wait(1.5f);
+		Assert.True(fox == null);
+		Assert.False(Game.bFoxLive);
+	}
+
+	[Fact]
+	public void ItemsTakeEffectUntilTheirTimeEnds()
+	{
+		Play.Start();
+		Play.ToLobby();
+		Play.StartRound();
+		Player.Wait(4f);
+		bool stones = false, whistle = false, power = false, radio = false;
+		for (int i = 0; i < 20 && !(stones && whistle && power && radio); i++)
+		{
+			int before = Game.bulletCounts[0];
+			ItemManager.Instance.RandomGenItem(new Vector3(0f, 0.5f, 10f));
+			Player.Frame();
+			Assert.True(ItemManager.Instance.bCurrItemExist);
+			if (Game.bulletCounts[0] == before + 10)
+			{
+				stones = true;
+				Assert.True(GameObject.Find("Bullet Plus Particle").GetComponent<ParticleEmitter>().emit);
+			}
+			if (Game.bOnPetSkillMode)
+			{
+				whistle = true;
+				Assert.True(((PulseScript)Object.FindObjectOfType(typeof(PulseScript))).bPetPulse);
+				foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
+					Assert.Equal(Vector3.zero, w.rigidbody.velocity);
+			}
+			if (peegmoController.Instance.bBiggerItemMode)
+				power = true;
+			if (Game.bOnRadioMode)
+			{
+				radio = true;
+				foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
+					Assert.NotEqual(enemyManager.state.GOTOHOUSE, w.currState);
+			}
+			Player.Wait(5f);
+			Assert.False(ItemManager.Instance.bCurrItemExist || Game.bOnPetSkillMode || Game.bOnRadioMode || peegmoController.Instance.bBiggerItemMode);
+		}
+		Assert.True(stones && whistle && power && radio);
+	}
+
+	[Fact]
+	public void WavesBringNightSheepWolvesAndSwatFromTheHelicopter()
+	{
+		Play.Start();
+		Play.ToLobby();
+		Player.Tap("Boost1");
+		Play.StartRound();
+		Player.Tap("Slot1");
+		while (TimerScript.Instance.roundedRestSeconds < 31)
+			Play.Defend(1f);
+		Assert.Equal("wave 2", Play.Text("Wave Label"));
+		while (TimerScript.Instance.roundedRestSeconds < 62)
+			Play.Defend(1f);
+		Assert.True(ChangeDayScript.Instance.bNightMode);
+		Assert.True(Play.Shown("firefly"));
+		Assert.Equal("night", GameObject.Find("bg1").renderer.material.mainTexture.name);
+		bool sheepWolf = false;
+		for (int i = 0; i < 60 && Game.currLevel < 5; i++)
+		{
+			Play.Defend(1f);
+			foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
+				sheepWolf |= w.enemyKind == 2;
+		}
+		Assert.True(sheepWolf);
+		Assert.Equal(5, Game.currLevel);
+		for (int i = 0; i < 30 && Count<HelgiScript>() == 0; i++)
+			Play.Defend(0.5f);
+		HelgiScript heli = (HelgiScript)Object.FindObjectOfType(typeof(HelgiScript));
+		enemyManager swat = null;
+		foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
+		{
+			if (w.enemyKind == 4)
+				swat = w;
+		}
+		Assert.Equal(9f, swat.transform.position.y, 1);
+		while (!heli.bShow)
+			Player.Frame();
+		Assert.True(Game.bHelgiStop);
+		Player.Frame();
+		Player.Frame();
+		Assert.True(swat.transform.position.y < 9f);
+		while (swat.currState == enemyManager.state.GOTOHOUSE)
+			Player.Frame();
+		Assert.True(swat.bKidnap);
+		GameObject sheep = swat.kidnappedSheep;
+		while (swat != null)
+			Player.Frame();
+		Assert.True(sheep == null);
+		Player.Wait(3f);
+		Assert.True(heli == null);
+	}
+}
