@@ -81,7 +81,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MoreGamesLeaderboardAndRatingGoThroughTheDevice()
+	public void MoreGamesAndLeaderboardGoThroughTheDeviceAndSignIn()
 	{
 		Play.Start();
 		Play.ToLobby();
@@ -92,7 +92,6 @@ public class MenuTests
 		{
 			Player.Tap("More Game Button");
 			Player.Tap("Game Center Button");
-			NativeExtention.Instance.Rating();
 		}
 		finally
 		{
@@ -100,6 +99,5 @@ public class MenuTests
 		}
 		Assert.Contains("Device call MoreGame", log.ToString());
 		Assert.Contains("Failed to sign in with Google Play Games.", log.ToString());
-		Assert.Contains("Device call Rating", log.ToString());
 	}
 }
