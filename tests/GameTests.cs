@@ -1,19 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class GameTests
 {
-	static GameManager Game { get { return GameManager.Instance; } }
-
-	static int Count<T>() where T : Object { return Object.FindObjectsOfType(typeof(T)).Length; }
-
-	static enemyManager WaitForWolf()
-	{
-		for (int i = 0; i < 200 && Play.NearestWolf() == null; i++)
-			Player.Frame();
-		return Play.NearestWolf();
-	}
-
 	[Fact]
 	public void HudShowsScoreCountsStoneBarWaveAndSlots()
 	{

@@ -63,6 +63,7 @@ public class LobbyTests
 		Assert.Equal(GameManager.bulletOption.SHOT, GameManager.Instance.itemSlot2);
 
 		Player.Tap("Choose Slot1");
+		Assert.Equal(1, UIShopController.mChooseCheckCount);
 		Assert.Equal(GameManager.bulletOption.NULL, GameManager.Instance.itemSlot2);
 		Assert.False(GameObject.Find("Boost1").GetComponent<UICheckboxTowSelect>().isChecked);
 		Player.Tap("Boost2");

@@ -30,6 +30,17 @@ public static class Play
 			Player.Tap("Return Button");
 	}
 
+	public static GameManager Game { get { return GameManager.Instance; } }
+
+	public static int Count<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Length; }
+
+	public static enemyManager WaitForWolf()
+	{
+		for (int i = 0; i < 200 && NearestWolf() == null; i++)
+			Player.Frame();
+		return NearestWolf();
+	}
+
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }

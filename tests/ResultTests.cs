@@ -2,11 +2,10 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class ResultTests
 {
-	static GameManager Game { get { return GameManager.Instance; } }
-
 	[Fact]
 	public void PauseResumeBackgroundAndBackToLobby()
 	{
