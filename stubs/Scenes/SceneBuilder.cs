@@ -97,7 +97,7 @@ public static class SceneBuilder
 		GameObject root = Root("UI Title");
 		UITitleController title = root.AddComponent<UITitleController>();
 		title.m_tapToPlayLabel = Label(root, "Tap To Play Label", "");
-		title.gameObject.transform.FindChild("Tap To Play Label").gameObject.AddComponent<UILocalizeFont>();
+		title.m_tapToPlayLabel.gameObject.AddComponent<UILocalizeFont>();
 		Set(title, "_objectTitleKo", Ui("Title Ko", root));
 		Set(title, "_objectTitleEn", Ui("Title En", root));
 		Button(root, "Tap To Play", root, "StartLobby");
