@@ -207,8 +207,6 @@ public class UITweener : MonoBehaviour
 	float mFactor;
 	float mDirection = 1f;
 
-	public float factor { get { return mFactor; } }
-
 	void Update()
 	{
 		mFactor = Mathf.Clamp01(mFactor + mDirection * (duration > 0f ? Time.deltaTime / duration : 1f));

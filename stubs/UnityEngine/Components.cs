@@ -104,7 +104,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
 		public WrapMode wrapMode;
-		internal string m_lastPlayed;
 
 		public AnimationState this[string name]
 		{
@@ -118,7 +117,7 @@ namespace UnityEngine
 		}
 
 		public bool Play() { return true; }
-		public bool Play(string animation) { m_lastPlayed = animation; return true; }
+		public bool Play(string animation) { return true; }
 		public bool IsPlaying(string name) { return false; }
 		public void Stop() { }
 	}

@@ -78,8 +78,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public Transform Find(string path) { return FindChild(path); }
-
 		public void Translate(Vector3 translation) { position += rotation * translation; }
 
 		/// <summary>The Unity 4 call: the angle is in radians, about an axis in local space.</summary>
