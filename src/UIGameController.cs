@@ -535,7 +535,8 @@ public class UIGameController : MonoBehaviour
     /// <summary>
     /// Time runs again, as Pause stopped it, and the lobby scene is requested before the state
     /// becomes MENU and the sounds are unmuted.
-    /// MainSoundPlay then swaps the music after 0.5 seconds.
+    /// MainSoundPlay then swaps the music after 0.5 seconds; it runs on the SoundManager, as this
+    /// object is hidden with the game scene and a hidden object runs no coroutine.
     /// </summary>
     void BackMain()
     {
@@ -551,7 +552,7 @@ public class UIGameController : MonoBehaviour
         {
             SoundManager.Instance.MuteEffSwitch(false);
         }
-        StartCoroutine(MainSoundPlay());
+        SoundManager.Instance.StartCoroutine(MainSoundPlay());
         
     }
     #endregion

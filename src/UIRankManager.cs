@@ -18,6 +18,12 @@ public class UIRankManager : MonoBehaviour
 
     void OnEnable()
     {
+        // The rows of the last visit to the lobby go first, so that each list is shown once.
+        for (int i = 0; i < m_rankGrid.transform.childCount; i++)
+        {
+            NGUITools.Destroy(m_rankGrid.transform.GetChild(i).gameObject);
+        }
+
         if (UIController.Instance.m_isGuest)
         {
             // A guest gets a single made-up entry ranked 1 with the local best score and no

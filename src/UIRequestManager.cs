@@ -8,7 +8,7 @@ public class UIRequestManager : MonoBehaviour
     public UIEventListener m_buttonClick;
 	public UIEventListener m_kakaoFriendInviteButtonEL;
 
-    public static FriendList[] m_friendList;
+    public static FriendList[] m_friendList = new FriendList[0];
 
 	private GameObject[] m_requests;
 	private int m_curSize;

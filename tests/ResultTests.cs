@@ -40,6 +40,9 @@ public class ResultTests
 		Assert.Equal(GameManager.gameState.MENU, Game.currState);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(wolf == null);
+		Player.Wait(0.5f);
+		Assert.False(SoundManager.Instance.IsBGMPlaying(SoundManager.BGMLIST.INGAME));
+		Assert.True(SoundManager.Instance.IsBGMPlaying(SoundManager.BGMLIST.INTRO));
 	}
 
 	[Fact]

@@ -55,14 +55,15 @@ public class SocialTests
 		Play.StartRound();
 		Player.Tap("Pause Button");
 		Player.Tap("Back Main Button");
-		Transform me = grid.GetChild(5).FindChild("Send Slingshot Button");
+		Assert.Equal(4, grid.childCount);
+		Transform me = grid.GetChild(1).FindChild("Send Slingshot Button");
 		Assert.Equal("tweaker_on", me.FindChild("Send Slingshot Button Sprite").GetComponent<UISprite>().spriteName);
 		Player.Tap(me.gameObject);
 		Assert.Equal("tweaker_off", me.FindChild("Send Slingshot Button Sprite").GetComponent<UISprite>().spriteName);
-		Assert.False(Player.Tap(grid.GetChild(6).FindChild("Send Slingshot Button").gameObject));
-		Player.Tap(grid.GetChild(4).FindChild("Send Slingshot Button").gameObject);
+		Assert.False(Player.Tap(grid.GetChild(2).FindChild("Send Slingshot Button").gameObject));
+		Player.Tap(grid.GetChild(0).FindChild("Send Slingshot Button").gameObject);
 		Assert.Equal("Ann", UIController.Instance.m_MDN);
-		Assert.True(grid.GetChild(4).FindChild("Boast Label").gameObject.activeSelf);
+		Assert.True(grid.GetChild(0).FindChild("Boast Label").gameObject.activeSelf);
 	}
 
 	[Fact]

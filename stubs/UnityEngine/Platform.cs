@@ -52,7 +52,7 @@ namespace UnityEngine
 		public static string GetString(string key)
 		{
 			string value;
-			return Values.TryGetValue(key, out value) ? value : "";
+			return key != null && Values.TryGetValue(key, out value) ? value : "";
 		}
 
 		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
