@@ -45,7 +45,7 @@ public class GameTests
 		Assert.Equal(220, ScoreManager.Instance.GetGameScore());
 		Assert.Equal("+ 20", Play.Text("Bonus Score Label"));
 
-		Play.ShootAt(new Vector3(-12f, 0.5f, 40f));
+		Player.Swipe(400f, 300f, 600f, 280f);
 		Assert.Equal(1, Count<BulletManager>());
 		Player.Wait(3f);
 		Assert.Equal(0, Count<BulletManager>());

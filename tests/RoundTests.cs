@@ -149,38 +149,43 @@ public class RoundTests
 public class RoundEventTests
 {
 	[Fact]
-	public void FoxComesAtTheStartAndDropsItsScoreCoinsAndAnItem()
+	public void FoxKillsScoreAndDropCoinsAndItemsThatLastTheirTime()
 	{
 		Play.Start();
 		Play.ToLobby();
 		Play.StartRound();
-		FoxManager fox = (FoxManager)Object.FindObjectOfType(typeof(FoxManager));
 		Assert.True(Game.bFoxLive);
-		Play.ShootAt(fox.transform.position + fox.rigidbody.velocity * 0.5f);
-		while (!fox.bHit)
-			Player.Frame();
-		Assert.Equal(300, ScoreManager.Instance.GetGameScore());
-		Player.Wait(0.5f);
-		Assert.Equal(30, Game.coinInPlay);
-		Player.Wait(1.5f);
-		Assert.True(fox == null);
-		Assert.False(Game.bFoxLive);
-	}
-
-	[Fact]
-	public void ItemsTakeEffectUntilTheirTimeEnds()
-	{
-		Play.Start();
-		Play.ToLobby();
-		Play.StartRound();
-		Player.Wait(4f);
 		bool stones = false, whistle = false, power = false, radio = false;
 		for (int i = 0; i < 20 && !(stones && whistle && power && radio); i++)
 		{
-			int before = Game.bulletCounts[0];
-			ItemManager.Instance.RandomGenItem(new Vector3(0f, 0.5f, 10f));
+			// TimerScript sends a fox every ten seconds while none lives; here one comes at once.
+			if (!Game.bFoxLive)
+				Game.bFoxRegen = true;
 			Player.Frame();
-			Assert.True(ItemManager.Instance.bCurrItemExist);
+			FoxManager fox = null;
+			foreach (FoxManager f in Object.FindObjectsOfType(typeof(FoxManager)))
+			{
+				if (!f.bHit)
+					fox = f;
+			}
+			Vector3 pos = fox.transform.position;
+			Play.ShootAt(pos + fox.rigidbody.velocity * ((pos.z - 1f) / peegmoController.Instance.bulletSpeed));
+			int before = Game.bulletCounts[0];
+			for (int j = 0; j < 60 && !fox.bHit; j++)
+				Player.Frame();
+			if (i == 0)
+			{
+				Assert.Equal(300, ScoreManager.Instance.GetGameScore());
+				Player.Wait(0.5f);
+				Assert.Equal(30, Game.coinInPlay);
+			}
+			Player.Frame();
+			if (!ItemManager.Instance.bCurrItemExist)
+			{
+				Player.Wait(1.5f);
+				Assert.True(fox == null);
+				continue;
+			}
 			if (Game.bulletCounts[0] == before + 10)
 			{
 				stones = true;
@@ -203,12 +208,13 @@ public class RoundEventTests
 			}
 			Player.Wait(5f);
 			Assert.False(ItemManager.Instance.bCurrItemExist || Game.bOnPetSkillMode || Game.bOnRadioMode || peegmoController.Instance.bBiggerItemMode);
+			Assert.True(fox == null);
 		}
 		Assert.True(stones && whistle && power && radio);
 	}
 
 	[Fact]
-	public void WavesBringNightSheepWolvesAndSwatFromTheHelicopter()
+	public void WavesBringNightSheepWolvesAndSwatsThatStonesCanStop()
 	{
 		Play.Start();
 		Play.ToLobby();
@@ -248,10 +254,40 @@ public class RoundEventTests
 		Player.Frame();
 		Player.Frame();
 		Assert.True(swat.transform.position.y < 9f);
-		while (swat.currState == enemyManager.state.GOTOHOUSE)
+
+		// Come down to the house with its sheep, the SWAT is within reach of the stones.
+		while (swat.currState == enemyManager.state.GOTOHOUSE && swat.transform.position.y > 1.4f)
 			Player.Frame();
 		Assert.True(swat.bKidnap);
 		GameObject sheep = swat.kidnappedSheep;
+		int saved = Game.p_saveSheep.Value, hit = Game.p_hitWolfNum.Value;
+		Player.Tap("Stone");
+		Play.ShootWolf(swat);
+		Play.ShootWolf(swat);
+		Player.Wait(0.5f);
+		Assert.Equal(enemyManager.state.HITED, swat.currState);
+		Assert.Equal(saved + 1, Game.p_saveSheep.Value);
+		while (swat != null)
+			Player.Frame();
+		Assert.Equal(hit + 1, Game.p_hitWolfNum.Value);
+		Assert.True(sheep != null);
+
+		// The next SWAT, left alone, carries its sheep off.
+		Player.Tap("Slot1");
+		for (int i = 0; i < 40 && swat == null; i++)
+		{
+			Play.Defend(0.5f);
+			foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
+			{
+				if (w.enemyKind == 4)
+					swat = w;
+			}
+		}
+		heli = (HelgiScript)Object.FindObjectOfType(typeof(HelgiScript));
+		while (swat.currState == enemyManager.state.GOTOHOUSE)
+			Player.Frame();
+		Assert.True(swat.bKidnap);
+		sheep = swat.kidnappedSheep;
 		while (swat != null)
 			Player.Frame();
 		Assert.True(sheep == null);

@@ -365,8 +365,9 @@ public static class SceneBuilder
 		for (int i = 0; i < 3; i++)
 		{
 			float x = (i - 1) * 4f;
-			GameObject house = At(Go("House" + (i + 1), world, 0, "targetPos"), x, 0.5f, 1.5f);
-			house.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 3f);
+			// The house's target lies flat on the ground: a SWAT comes down to the wolves' height.
+			GameObject house = At(Go("House" + (i + 1), world, 0, "targetPos"), x, 0f, 1.5f);
+			house.AddComponent<BoxCollider>().size = new Vector3(2f, 0.2f, 3f);
 			gm.targets[i] = house.AddComponent<TargetPosScript>();
 			gm.targets[i].targetNum = i;
 			gm.sheepHomes[i] = At(Go("Sheep Home" + (i + 1), world), x, 1f, 3f).transform;
@@ -380,6 +381,9 @@ public static class SceneBuilder
 		}
 		At(Go("Respawn", world, 0, "Respawn"), 0f, 0.5f, 30f).AddComponent<BoxCollider>().size = new Vector3(20f, 4f, 4f);
 		At(Go("backWall", world, 0, "backWall"), 0f, 0f, 45f).AddComponent<BoxCollider>().size = new Vector3(80f, 40f, 1f);
+		// The field's sides end a shot as the back wall does.
+		At(Go("leftWall", world, 0, "backWall"), -40.5f, 0f, 22f).AddComponent<BoxCollider>().size = new Vector3(1f, 40f, 48f);
+		At(Go("rightWall", world, 0, "backWall"), 40.5f, 0f, 22f).AddComponent<BoxCollider>().size = new Vector3(1f, 40f, 48f);
 		gm.heliRespwan = At(Go("heliRespwan", world), 12f, 8f, 3f).transform;
 		gm.heliStop = At(Go("heliStop", world), 0f, 8f, 3f).transform;
 		gm.heliDestroy = At(Go("heliDestroy", world), -12f, 8f, 3f).transform;
