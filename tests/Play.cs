@@ -45,6 +45,18 @@ public static class Play
 
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }
 
+	/// <summary>A wolf of that kind in play, or null.</summary>
+	public static enemyManager Wolf(int kind)
+	{
+		enemyManager found = null;
+		foreach (enemyManager wolf in UnityEngine.Object.FindObjectsOfType(typeof(enemyManager)))
+		{
+			if (wolf.enemyKind == kind)
+				found = wolf;
+		}
+		return found;
+	}
+
 	/// <summary>The wolf nearest the houses that is still coming, or null.</summary>
 	public static enemyManager NearestWolf()
 	{

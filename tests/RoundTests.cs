@@ -117,13 +117,7 @@ public class RoundTests
 		Player.Frame();
 		Game.bRespwanSheepWolf = true;
 		Player.Frame();
-		enemyManager gili = null, boss = null, sheepWolf = null;
-		foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
-		{
-			if (w.enemyKind == 1) gili = w;
-			if (w.enemyKind == 3) boss = w;
-			if (w.enemyKind == 2) sheepWolf = w;
-		}
+		enemyManager gili = Wolf(1), boss = Wolf(3), sheepWolf = Wolf(2);
 		Assert.Equal(140f, gili.healthBarScript.maxHealth);
 		Assert.Equal(420f, boss.healthBarScript.maxHealth);
 		Assert.NotNull(sheepWolf.transform.FindChild("wolf_sheep2"));
@@ -233,20 +227,14 @@ public class RoundEventTests
 		for (int i = 0; i < 60 && Game.currLevel < 5; i++)
 		{
 			Play.Defend(1f);
-			foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
-				sheepWolf |= w.enemyKind == 2;
+			sheepWolf |= Wolf(2) != null;
 		}
 		Assert.True(sheepWolf);
 		Assert.Equal(5, Game.currLevel);
 		for (int i = 0; i < 30 && Count<HelgiScript>() == 0; i++)
 			Play.Defend(0.5f);
 		HelgiScript heli = (HelgiScript)Object.FindObjectOfType(typeof(HelgiScript));
-		enemyManager swat = null;
-		foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
-		{
-			if (w.enemyKind == 4)
-				swat = w;
-		}
+		enemyManager swat = Wolf(4);
 		Assert.Equal(9f, swat.transform.position.y, 1);
 		while (!heli.bShow)
 			Player.Frame();
@@ -277,11 +265,7 @@ public class RoundEventTests
 		for (int i = 0; i < 40 && swat == null; i++)
 		{
 			Play.Defend(0.5f);
-			foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
-			{
-				if (w.enemyKind == 4)
-					swat = w;
-			}
+			swat = Wolf(4);
 		}
 		heli = (HelgiScript)Object.FindObjectOfType(typeof(HelgiScript));
 		while (swat.currState == enemyManager.state.GOTOHOUSE)
