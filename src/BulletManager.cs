@@ -80,7 +80,7 @@ public class BulletManager : MonoBehaviour
 				transform.GetChild(randomShootIndex).renderer.material.SetColor("_Color", Color.red);
 			else
 				transform.renderer.material.SetColor("_Color", Color.red);
-			if((transform.position.z >= bombTargetPos.z && !bBang) || bBombHit)
+			if((transform.position.z >= bombTargetPos.z || bBombHit) && !bBang)
 			{
 				if(GameManager.Instance.currBulletGrade == GameManager.bulletGrade.BULLET3)
 					transform.GetChild(0).transform.renderer.enabled = false;

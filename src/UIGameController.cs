@@ -409,7 +409,7 @@ public class UIGameController : MonoBehaviour
                     m_stone.transform.localScale = new Vector3(1.2f, 1.2f, 1f);
                 else
                     if (m_prevSelectSlot == m_slot2)
-                        m_slot1.transform.localScale = new Vector3(1.2f, 1.2f, 1f);
+                        m_slot2.transform.localScale = new Vector3(1.2f, 1.2f, 1f);
 
             }
             else

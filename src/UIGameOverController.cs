@@ -202,7 +202,7 @@ public class UIGameOverController : MonoBehaviour {
 		
 		// When exp grew within the same level, the bar animates from the previous to the current
 		// percent. Otherwise the level went up, so the bar first fills to 100.
-		if(prevPercent < a_curPercent)
+		if(UIController.Instance.m_prevLevel == DataManager.Instance.gameLevel.Value)
 		{
 			for(int i=0; i<50; i++)
 			{
@@ -262,7 +262,7 @@ public class UIGameOverController : MonoBehaviour {
 		}
 		
 		// After a level-up the bar restarts from 0 and animates up to the new percent.
-		if(prevPercent >= a_curPercent)
+		if(UIController.Instance.m_prevLevel < DataManager.Instance.gameLevel.Value)
 		{
 			for(int i=0; i<50; i++)
 			{

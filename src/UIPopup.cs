@@ -53,9 +53,10 @@ public class UIPopup : MonoBehaviour
 
 	void OnDestroy()
 	{
-		submitButton.onClick = null;
+		if(submitButton)
+			submitButton.onClick = null;
 		
-		if(enableCancel)
+		if(enableCancel && cancelButton)
 			cancelButton.onClick = null;
 
 		submitButton = null;

@@ -67,6 +67,13 @@ public class UIRequestManager : MonoBehaviour
 
 	void OnEnable()
 	{
+		// The rows of the last opening go first, and paging starts again from the first batch.
+		for (int i = 0; i < m_requestGrid.transform.childCount; i++)
+		{
+			NGUITools.Destroy(m_requestGrid.transform.GetChild(i).gameObject);
+		}
+		m_curSize = ADD_SIZE;
+
 		// The array is sized to the full list, but only the first 20 rows are created here. The
 		// rest stay null until AddRequest fills them.
 		m_requests = new GameObject[m_friendList.Length];

@@ -574,8 +574,8 @@ public class UIShopController : MonoBehaviour
 	}
 
     /// <summary>
-    /// Spends one stored free credit for each booster marked as reserved. Each call subtracts
-    /// again, so it must run once per round start. Nothing here clears the flags afterwards.
+    /// Spends one stored free credit for each booster marked as reserved, once per round start.
+    /// The reservations are then cleared; InitChooseMenu makes them again while credits are left.
     /// </summary>
     public void CalculateFreeBooster()
     {
@@ -595,6 +595,7 @@ public class UIShopController : MonoBehaviour
         {
             DataManager.Instance.m_curBombCount.Value -= 1;
         }
+        bUseFreeBooster = new bool[4];
     }
 
 	private IEnumerator GameSoundPlay()

@@ -16,6 +16,7 @@ public class Utils : MonoBehaviour
 			if(www.isDone) 
 			{
 				texture = www.texture;
+				www.Dispose();
 				www = null;
 				break;
 			}

@@ -261,9 +261,9 @@ public class enemyManager : MonoBehaviour {
         if( bHit ) {
 
             healthBarObj.GetComponent<HealthBarManager>().bHit = true;
-            // A health of exactly 0 stops further hits, but negative health from overkill still
-            // passes and the death branch below can run again.
-            if( healthBarScript.currHealth != 0 ) {
+            // A wolf at 0 health or below is already dead, so a later hit does not run the death
+            // branch below again.
+            if( healthBarScript.currHealth > 0 ) {
 
                 if( bCanHit ) {   
 

@@ -33,8 +33,17 @@ public class GameTests
 	{
 		Play.Start();
 		Play.ToLobby();
+		Player.Tap("Upgrade Button");
+		Player.Tap("Submit Button");
 		Play.StartRound();
-		Play.ShootWolf(WaitForWolf());
+		enemyManager wolf = WaitForWolf();
+		Play.ShootWolf(wolf);
+		for (int i = 0; i < 60 && wolf.currState != enemyManager.state.HITED; i++)
+			Player.Frame();
+		// The upgraded stone leaves the wolf below 0; a hit on it before it is gone, as the dog
+		// gives, pays nothing again.
+		wolf.bHit = true;
+		wolf.hitDamage = 1000f;
 		Player.Wait(1.5f);
 		Assert.Equal(100, ScoreManager.Instance.GetGameScore());
 		Assert.Equal(10, Game.coinInPlay);

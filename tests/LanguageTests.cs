@@ -34,6 +34,19 @@ public class LanguageTests
 		Assert.False(Play.Shown("Explanation Label"));
 		Assert.Equal(0, DataManager.Instance.GetWeaponLevel(0));
 
+		// A popup whose cancel button is left unassigned still closes without an error.
+		GameObject popup = NGUITools.AddChild(GameObject.Find("Popup Pos"), Resources.Load("_UI/Prefeb/Panel Popup") as GameObject);
+		popup.GetComponent<UIPopup>().cancelButton = null;
+		Player.Frame();
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
+		Player.Tap("Submit Button");
+		Player.Frame();
+		System.Console.SetOut(console);
+		Assert.False(Play.Shown("Submit Button"));
+		Assert.DoesNotContain("Error", log.ToString());
+
 		Player.Tap("Start Button");
 		Player.Wait(0.5f);
 		Assert.Contains("Loading Label: 5", Player.Look());

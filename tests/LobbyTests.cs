@@ -137,6 +137,7 @@ public class LobbyTests
 	{
 		Play.Start();
 		Play.ToLobby();
+		DataManager.Instance.m_curMultiCount.Value = 1;
 		Player.Tap("Boost1");
 		DataManager.Instance.m_curBombCount.Value = 0;
 		Player.Tap("Boost4");
@@ -161,7 +162,15 @@ public class LobbyTests
 		Assert.Contains("scene: UI Game", Player.Look());
 		Assert.Equal(500, DataManager.Instance.myMoney.Value);
 		Assert.Equal(4, DataManager.Instance.m_numSlingshot.Value);
-		Assert.Equal(1, DataManager.Instance.m_curMultiCount.Value);
+		Assert.Equal(0, DataManager.Instance.m_curMultiCount.Value);
 		Assert.Equal(0, DataManager.Instance.m_curBombCount.Value);
+
+		// The last free credit is spent: the next round with the same boosters pays for both.
+		Player.Tap("Pause Button");
+		Player.Tap("Back Main Button");
+		DataManager.Instance.myMoney.Value = 1000;
+		Player.Tap("Start Button");
+		Assert.Equal(200, DataManager.Instance.myMoney.Value);
+		Assert.Equal(0, DataManager.Instance.m_curMultiCount.Value);
 	}
 }

@@ -9,12 +9,39 @@ public class RoundTests
 	{
 		Play.Start();
 		Play.ToLobby();
-		Player.Tap("Boost3");
 		Player.Tap("Boost2");
+		Player.Tap("Boost3");
 		Play.StartRound();
-		Assert.Equal("skill_pen", GameObject.Find("Slot1/Choose").GetComponent<UISlicedSprite>().spriteName);
-		Player.Tap("Slot1");
+		Assert.Equal("skill_pen", GameObject.Find("Slot2/Choose").GetComponent<UISlicedSprite>().spriteName);
+		Player.Tap("Slot2");
 		Assert.Equal(GameManager.bulletOption.PIERCE, Game.currBulletOption);
+
+		// The dog runs from slot 1 while slot 2 stays the chosen, enlarged slot.
+		enemyManager inLane = null;
+		while (inLane == null)
+		{
+			Player.Frame();
+			foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
+			{
+				if (System.Math.Abs(w.transform.position.x) < 1f && w.transform.position.z > 6f && w.currState == enemyManager.state.GOTOHOUSE)
+					inLane = w;
+			}
+		}
+		Player.Tap("Slot1");
+		Player.Frame();
+		Assert.Equal(1, Count<DogManager>());
+		Assert.True(Game.bDogsLive);
+		Assert.Equal(9, Game.bulletCounts[(int)GameManager.bulletOption.DOG]);
+		Assert.Equal(GameManager.bulletOption.PIERCE, Game.currBulletOption);
+		Assert.True(GameObject.Find("Slot2").GetComponent<UICheckbox>().isChecked);
+		Assert.Equal(1.2f, GameObject.Find("Slot2").transform.localScale.x);
+		Assert.Equal(1f, GameObject.Find("Slot1").transform.localScale.x);
+		for (int i = 0; i < 120 && inLane.currState != enemyManager.state.HITED; i++)
+			Player.Frame();
+		Assert.Equal(enemyManager.state.HITED, inLane.currState);
+		Player.Wait(5f);
+		Assert.Equal(0, Count<DogManager>());
+		Assert.False(Game.bDogsLive);
 
 		Game.bulletCounts[(int)GameManager.bulletOption.PIERCE] = 1;
 		enemyManager wolf = WaitForWolf();
@@ -27,31 +54,8 @@ public class RoundTests
 		Assert.Equal(GameManager.bulletOption.NULL, Game.currBulletOption);
 		Assert.True(GameObject.Find("Stone").GetComponent<UICheckbox>().isChecked);
 
-		Player.Tap("Slot1");
-		Assert.Equal(GameManager.bulletOption.NULL, Game.currBulletOption);
-
-		enemyManager inLane = null;
-		while (inLane == null)
-		{
-			Player.Frame();
-			foreach (enemyManager w in Object.FindObjectsOfType(typeof(enemyManager)))
-			{
-				if (System.Math.Abs(w.transform.position.x) < 1f && w.transform.position.z > 6f && w.currState == enemyManager.state.GOTOHOUSE)
-					inLane = w;
-			}
-		}
 		Player.Tap("Slot2");
-		Player.Frame();
-		Assert.Equal(1, Count<DogManager>());
-		Assert.True(Game.bDogsLive);
-		Assert.Equal(9, Game.bulletCounts[(int)GameManager.bulletOption.DOG]);
 		Assert.Equal(GameManager.bulletOption.NULL, Game.currBulletOption);
-		for (int i = 0; i < 120 && inLane.currState != enemyManager.state.HITED; i++)
-			Player.Frame();
-		Assert.Equal(enemyManager.state.HITED, inLane.currState);
-		Player.Wait(5f);
-		Assert.Equal(0, Count<DogManager>());
-		Assert.False(Game.bDogsLive);
 	}
 
 	[Fact]

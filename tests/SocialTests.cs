@@ -95,6 +95,14 @@ public class SocialTests
 		Assert.True(grid.GetChild(7).gameObject.activeSelf);
 		Assert.True(grid.GetChild(17).gameObject.activeSelf);
 		Assert.False(grid.GetChild(18).gameObject.activeSelf);
+
+		// Hidden with the lobby and shown again: the rows are made anew, each once, and page on.
+		Play.StartRound();
+		Player.Tap("Pause Button");
+		Player.Tap("Back Main Button");
+		Player.Frame();
+		Assert.Equal(40, grid.childCount);
+		Assert.Equal("[3abeff]Friend39[-]", grid.GetChild(39).FindChild("Request Name Label").GetComponent<UILabel>().text);
 		Player.Tap("Request Close Button");
 		Assert.False(Play.Shown("Request Grid"));
 	}

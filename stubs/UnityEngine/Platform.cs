@@ -129,7 +129,7 @@ namespace UnityEngine
 
 	/// <summary>Reads a local file (file:// or a path) into a texture; anything that cannot be read
 	/// here is done at once with a blank texture and an error. No network call is made.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public readonly bool isDone = true;
 		public readonly string error;
@@ -147,5 +147,8 @@ namespace UnityEngine
 				error = e.Message;
 			}
 		}
+
+		/// <summary>The file is read whole in the constructor, so nothing is left to release.</summary>
+		public void Dispose() { }
 	}
 }
