@@ -38,14 +38,13 @@ public class LanguageTests
 		GameObject popup = NGUITools.AddChild(GameObject.Find("Popup Pos"), Resources.Load("_UI/Prefeb/Panel Popup") as GameObject);
 		popup.GetComponent<UIPopup>().cancelButton = null;
 		Player.Frame();
-		System.IO.TextWriter console = System.Console.Out;
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		System.Console.SetOut(log);
-		Player.Tap("Submit Button");
-		Player.Frame();
-		System.Console.SetOut(console);
+		string log = Play.Logged(() =>
+		{
+			Player.Tap("Submit Button");
+			Player.Frame();
+		});
 		Assert.False(Play.Shown("Submit Button"));
-		Assert.DoesNotContain("Error", log.ToString());
+		Assert.DoesNotContain("Error", log);
 
 		Player.Tap("Start Button");
 		Player.Wait(0.5f);

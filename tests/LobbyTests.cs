@@ -24,22 +24,21 @@ public class LobbyTests
 		Assert.Equal("bullet_button1", GameObject.Find("Equip Sprite1").GetComponent<UISprite>().spriteName);
 
 		// Back in the lobby: one guest row with its send button hidden, and the empty request list.
-		System.IO.TextWriter console = System.Console.Out;
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		System.Console.SetOut(log);
-		Play.StartRound();
-		Player.Tap("Pause Button");
-		Player.Tap("Back Main Button");
-		Transform grid = GameObject.Find("Rank Grid").transform;
-		Assert.Equal(1, grid.childCount);
-		Assert.False(grid.GetChild(0).FindChild("Send Slingshot Button").gameObject.activeSelf);
-		Player.Tap("Request Button");
-		Assert.True(Play.Shown("Request Grid"));
-		Player.Wait(0.5f);
-		Player.Tap("Request Close Button");
-		Assert.False(Play.Shown("Request Grid"));
-		System.Console.SetOut(console);
-		Assert.DoesNotContain("Error", log.ToString());
+		string log = Play.Logged(() =>
+		{
+			Play.StartRound();
+			Player.Tap("Pause Button");
+			Player.Tap("Back Main Button");
+			Transform grid = GameObject.Find("Rank Grid").transform;
+			Assert.Equal(1, grid.childCount);
+			Assert.False(grid.GetChild(0).FindChild("Send Slingshot Button").gameObject.activeSelf);
+			Player.Tap("Request Button");
+			Assert.True(Play.Shown("Request Grid"));
+			Player.Wait(0.5f);
+			Player.Tap("Request Close Button");
+			Assert.False(Play.Shown("Request Grid"));
+		});
+		Assert.DoesNotContain("Error", log);
 	}
 
 	[Fact]

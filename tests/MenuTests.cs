@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -85,19 +83,12 @@ public class MenuTests
 	{
 		Play.Start();
 		Play.ToLobby();
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try
+		string log = Play.Logged(() =>
 		{
 			Player.Tap("More Game Button");
 			Player.Tap("Game Center Button");
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("Device call MoreGame", log.ToString());
-		Assert.Contains("Failed to sign in with Google Play Games.", log.ToString());
+		});
+		Assert.Contains("Device call MoreGame", log);
+		Assert.Contains("Failed to sign in with Google Play Games.", log);
 	}
 }

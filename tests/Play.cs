@@ -41,6 +41,23 @@ public static class Play
 		return NearestWolf();
 	}
 
+	/// <summary>Plays the steps and gives back what the game logged meanwhile.</summary>
+	public static string Logged(Action steps)
+	{
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			steps();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
+
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }

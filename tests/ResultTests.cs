@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -81,20 +79,13 @@ public class ResultTests
 		Player.Wait(1f);
 		Assert.Equal("13%", Play.Text("Result Percent Label"));
 
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try
+		string log = Play.Logged(() =>
 		{
 			Player.Tap("Main Menu Button");
 			Assert.Equal("Do you like the game? Rate it now and get 5 wool.", Play.Text("Explanation Label"));
 			Player.Tap("Submit Button");
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("Device call Rating", log.ToString());
+		});
+		Assert.Contains("Device call Rating", log);
 		Assert.Equal(6, DataManager.Instance.myWool.Value);
 		Assert.Equal(1, DataManager.Instance.IsGameReview);
 		string look = Player.Look();
