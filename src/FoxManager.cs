@@ -95,9 +95,9 @@ public class FoxManager : MonoBehaviour {
 			
 			// A hit fox that leaves the screen sideways is removed at once without waiting for the
 			// timer.
-			Vector3 temp = Camera.main.WorldToScreenPoint(transform.position);
+			Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position);
 			
-			if(temp.x < 0.0f || temp.x > Screen.width)
+			if(screenPos.x < 0.0f || screenPos.x > Screen.width)
 			{
 				GameManager.Instance.bFoxLive = false;
 				Destroy(gameObject);
@@ -113,12 +113,12 @@ public class FoxManager : MonoBehaviour {
 	
 	void ChangeSkin()
 	{
-		int skinMaterials = 0;
+		int skinIndex = 0;
 		if(ChangeDayScript.Instance.bNightSkin == true)
 		{
-			skinMaterials = 1;
+			skinIndex = 1;
 		}
 		// Needs a child named "fox"; skinTextures[0] is used for day and [1] for night.
-		transform.FindChild("fox").renderer.material.mainTexture = skinTextures[skinMaterials];
+		transform.FindChild("fox").renderer.material.mainTexture = skinTextures[skinIndex];
 	}
 }

@@ -18,7 +18,7 @@ public class HealthBarManager : MonoBehaviour {
 	
 	private float hitStartTime = 0f;
 	
-	private Color32 temp ;
+	private Color32 barColor ;
 	
 
 	// Use this for initialization
@@ -26,7 +26,7 @@ public class HealthBarManager : MonoBehaviour {
 		bHit=false;
 		bShowHpBar=false;
 		hitStartTime=0;
-		temp = gameObject.GetComponent<GUITexture>().color;
+		barColor = gameObject.GetComponent<GUITexture>().color;
 		SetHPBarAlphaValue (0);
 	
 	}
@@ -48,11 +48,11 @@ public class HealthBarManager : MonoBehaviour {
 				bShowHpBar=false;
 			}
 			else{
-				if(temp.a>0){
+				if(barColor.a>0){
 					// Fades one alpha step per frame, so fade speed depends on frame rate.
-					temp.a-=1;
+					barColor.a-=1;
 				}
-				SetHPBarAlphaValue (temp.a);
+				SetHPBarAlphaValue (barColor.a);
 			}
 			//disappear
 		}
@@ -72,9 +72,9 @@ public class HealthBarManager : MonoBehaviour {
 	}
 	
 	private void SetHPBarAlphaValue(byte _alpha){
-		temp.a=_alpha;
-		gameObject.GetComponent<GUITexture>().color = temp;
+		barColor.a=_alpha;
+		gameObject.GetComponent<GUITexture>().color = barColor;
 		// The first child texture gets the same color, so both fade together.
-		gameObject.transform.GetChild(0).GetComponent<GUITexture>().color = temp;
+		gameObject.transform.GetChild(0).GetComponent<GUITexture>().color = barColor;
 	}
 }

@@ -8,7 +8,7 @@ public class PulseScript : MonoBehaviour
 	public bool bPetPulse;
 
 	float startTime;
-	float deltaTime;
+	float currTime;
 	Color32 changeColor;
 	Transform thisTransform;
 
@@ -25,9 +25,9 @@ public class PulseScript : MonoBehaviour
 	/// </summary>
 	void Update ()
     {
-		deltaTime = Time.time;
+		currTime = Time.time;
 
-		if (deltaTime - startTime > 1.5f) {
+		if (currTime - startTime > 1.5f) {
 			bPetPulse = false;
 			Destroy (gameObject);
 		} else if (bPetPulse) {

@@ -318,24 +318,24 @@ public class UILobbyController : MonoBehaviour
         // the first grade, child 1 is BULLET2 and child 0 is BULLET3. Exactly one stays active.
         if (GameManager.Instance.itemSlot1 == 0)
         {
-            Transform bullet1 = m_gili.transform.FindChild(bulletModelPath).transform;
-            bullet1.GetChild(2).gameObject.SetActive(true);
-            bullet1.GetChild(1).gameObject.SetActive(false);
-            bullet1.GetChild(0).gameObject.SetActive(false);
+            Transform bulletTransform = m_gili.transform.FindChild(bulletModelPath).transform;
+            bulletTransform.GetChild(2).gameObject.SetActive(true);
+            bulletTransform.GetChild(1).gameObject.SetActive(false);
+            bulletTransform.GetChild(0).gameObject.SetActive(false);
         }
         else if (GameManager.Instance.itemSlot1 == GameManager.bulletGrade.BULLET2)
         {
-            Transform bullet1 = m_gili.transform.FindChild(bulletModelPath).transform;
-            bullet1.GetChild(2).gameObject.SetActive(false);
-            bullet1.GetChild(1).gameObject.SetActive(true);
-            bullet1.GetChild(0).gameObject.SetActive(false);
+            Transform bulletTransform = m_gili.transform.FindChild(bulletModelPath).transform;
+            bulletTransform.GetChild(2).gameObject.SetActive(false);
+            bulletTransform.GetChild(1).gameObject.SetActive(true);
+            bulletTransform.GetChild(0).gameObject.SetActive(false);
         }
         else if (GameManager.Instance.itemSlot1 == GameManager.bulletGrade.BULLET3)
         {
-            Transform bullet1 = m_gili.transform.FindChild(bulletModelPath).transform;
-            bullet1.GetChild(2).gameObject.SetActive(false);
-            bullet1.GetChild(1).gameObject.SetActive(false);
-            bullet1.GetChild(0).gameObject.SetActive(true);
+            Transform bulletTransform = m_gili.transform.FindChild(bulletModelPath).transform;
+            bulletTransform.GetChild(2).gameObject.SetActive(false);
+            bulletTransform.GetChild(1).gameObject.SetActive(false);
+            bulletTransform.GetChild(0).gameObject.SetActive(true);
         }
     }
 

@@ -1105,17 +1105,17 @@ public class UIShopController : MonoBehaviour
 
 			if( diffPrice <= 0 )
 			{
-				GameObject tempLabelObj = NGUITools.AddChild( GameObject.Find ( "Popup Pos" ), Resources.Load( "_UI/Prefeb/Panel Popup" ) as GameObject );
-				tempLabelObj.GetComponent<UIPopup>().explanationLabel.text = Localization.instance.Get("UpgradeBullet");
-				tempLabelObj.GetComponent<UIPopup>().submitLabel.text = Localization.instance.Get("Upgrade");
-				tempLabelObj.GetComponent<UIPopup>().SetClickDelegate( UpgradeClickDelegate );
+				GameObject popup = NGUITools.AddChild( GameObject.Find ( "Popup Pos" ), Resources.Load( "_UI/Prefeb/Panel Popup" ) as GameObject );
+				popup.GetComponent<UIPopup>().explanationLabel.text = Localization.instance.Get("UpgradeBullet");
+				popup.GetComponent<UIPopup>().submitLabel.text = Localization.instance.Get("Upgrade");
+				popup.GetComponent<UIPopup>().SetClickDelegate( UpgradeClickDelegate );
 			}
 			else
 			{
-				GameObject tempLabelObj = NGUITools.AddChild( GameObject.Find ( "Popup Pos" ), Resources.Load( "_UI/Prefeb/Panel Popup" ) as GameObject );
-				tempLabelObj.GetComponent<UIPopup>().explanationLabel.text = Localization.instance.Get("Coin")+" "+Localization.instance.Get("ShortageMove");
-				tempLabelObj.GetComponent<UIPopup>().submitLabel.text = Localization.instance.Get("Ok");
-				tempLabelObj.GetComponent<UIPopup>().SetClickDelegate( GetPAClickDelegate );
+				GameObject popup = NGUITools.AddChild( GameObject.Find ( "Popup Pos" ), Resources.Load( "_UI/Prefeb/Panel Popup" ) as GameObject );
+				popup.GetComponent<UIPopup>().explanationLabel.text = Localization.instance.Get("Coin")+" "+Localization.instance.Get("ShortageMove");
+				popup.GetComponent<UIPopup>().submitLabel.text = Localization.instance.Get("Ok");
+				popup.GetComponent<UIPopup>().SetClickDelegate( GetPAClickDelegate );
 			}
 		}
 	}

@@ -48,7 +48,7 @@ public class enemyManager : MonoBehaviour {
     public state currState;
 
     float startTime;
-    float hitTimeLeft;
+    float hitElapsedTime;
 
     // HP바 
     public GameObject healthBarPrefab;
@@ -227,12 +227,12 @@ public class enemyManager : MonoBehaviour {
         // HITED 일 때 스왓 팀은 y위치 
         if( currState == state.HITED ) {
             
-            hitTimeLeft = Time.time - startTime;
+            hitElapsedTime = Time.time - startTime;
             if( enemyKind != 4 ) {
                 
                 // Non-SWAT wolves stay in the knocked-back state for 0.8s before being removed and
                 // counted as hit.
-                if( hitTimeLeft >= 0.8f ) {
+                if( hitElapsedTime >= 0.8f ) {
                     bDie = true;
                     GameManager.Instance.p_hitWolfNum.Value++;
 
@@ -342,8 +342,8 @@ public class enemyManager : MonoBehaviour {
 
             // Red hit tint lasts about 0.1s after the last damaging hit.
             if( bHitColor ) {
-                hitTimeLeft = Time.time - startTime;
-                if( hitTimeLeft > 0.1f ) {
+                hitElapsedTime = Time.time - startTime;
+                if( hitElapsedTime > 0.1f ) {
                      BackToOriginColor();
                     bHitColor = false;
                 }
@@ -520,38 +520,38 @@ public class enemyManager : MonoBehaviour {
 
     void ChangeSkin() {
 
-        int bIndex = 0;
+        int skinIndex = 0;
         // skinTextures layout: [0] day, [1] night for the body, [2]/[3] day/night for the gili or
         // SWAT gear mesh.
         if( ChangeDayScript.Instance.bNightSkin == true ) {
-            bIndex = 1;
+            skinIndex = 1;
         }
 
         if( enemyKind == 0 ) {
 
-            transform.FindChild( "wolf_classic" ).renderer.material.mainTexture = skinTextures[bIndex];
+            transform.FindChild( "wolf_classic" ).renderer.material.mainTexture = skinTextures[skinIndex];
 
         } else if( enemyKind == 1 ) {
 
-            transform.FindChild( "wolf_classic" ).renderer.material.mainTexture = skinTextures[bIndex];
-            transform.FindChild( "gili" ).renderer.material.mainTexture = skinTextures[ bIndex + 2 ];
+            transform.FindChild( "wolf_classic" ).renderer.material.mainTexture = skinTextures[skinIndex];
+            transform.FindChild( "gili" ).renderer.material.mainTexture = skinTextures[ skinIndex + 2 ];
 
         } else if( enemyKind == 2 ) {
 
-            transform.FindChild( "wolf_sheep1" ).renderer.material.mainTexture = skinTextures[bIndex];
-            transform.FindChild( "wolf_sheep2" ).renderer.material.mainTexture = skinTextures[bIndex];
+            transform.FindChild( "wolf_sheep1" ).renderer.material.mainTexture = skinTextures[skinIndex];
+            transform.FindChild( "wolf_sheep2" ).renderer.material.mainTexture = skinTextures[skinIndex];
 
         } else if( enemyKind == 3 ) {
 
             GameObject spineObj = transform.FindChild( "Bip001" ).gameObject;
-            spineObj.transform.FindChild( "Bip001 Pelvis" ).renderer.material.mainTexture = skinTextures[bIndex];
+            spineObj.transform.FindChild( "Bip001 Pelvis" ).renderer.material.mainTexture = skinTextures[skinIndex];
             
         } else if( enemyKind == 4 ) {
 
-            transform.FindChild( "wolf_classic" ).renderer.material.mainTexture = skinTextures[bIndex];
-            transform.FindChild( "swat wear" ).renderer.material.mainTexture = skinTextures[ bIndex + 2 ];
+            transform.FindChild( "wolf_classic" ).renderer.material.mainTexture = skinTextures[skinIndex];
+            transform.FindChild( "swat wear" ).renderer.material.mainTexture = skinTextures[ skinIndex + 2 ];
 
-            if( bIndex == 1 ) {
+            if( skinIndex == 1 ) {
                 transform.FindChild( nightVisionPath ).gameObject.SetActive( true );
             } else {
                 transform.FindChild( nightVisionPath  ).gameObject.SetActive( false );
