@@ -162,8 +162,7 @@ public class DataManager : MonoBehaviour {
 	public bool[] GetUnlockWeaponState()
 	{
 		
-			string str = UnlockWeapon;
-			string[] arStr = str.Split(',');
+			string[] arStr = UnlockWeapon.Split(',');
 			bool[] unlockWeaponLv = new bool[arStr.Length];
 			for(int i=0;i<arStr.Length;i++)
 			{	
@@ -174,8 +173,7 @@ public class DataManager : MonoBehaviour {
 	
 	public bool GetUnlockWeaponState(int _idx)
 	{
-		string str = UnlockWeapon;
-		string[] arStr = str.Split(',');
+		string[] arStr = UnlockWeapon.Split(',');
 		bool[] unlockWeaponLv = new bool[arStr.Length];
 		for(int i=0;i<arStr.Length;i++)
 		{	
@@ -225,8 +223,7 @@ public class DataManager : MonoBehaviour {
 	/// </summary>
 	public int[] GetWeaponLevel()
 	{	
-		string str = WeaponLevel;
-		string[] arStr = str.Split(',');
+		string[] arStr = WeaponLevel.Split(',');
 		int[] weaponLv = new int[arStr.Length];
 		for(int i=0;i<arStr.Length;i++)
 		{	
@@ -238,8 +235,7 @@ public class DataManager : MonoBehaviour {
 	
 	public int GetWeaponLevel(int _idx)
 	{	
-		string str = WeaponLevel;
-		string[] arStr = str.Split(',');
+		string[] arStr = WeaponLevel.Split(',');
 		int[] weaponLv = new int[arStr.Length];
 		for(int i=0;i<arStr.Length;i++)
 		{	
@@ -377,9 +373,7 @@ public class DataManager : MonoBehaviour {
 			
 			SetUnlockWeaponState(data);
 			
-			string wtext = "0,0,0,0,0,0";
-			
-			WeaponLevel = wtext;
+			WeaponLevel = "0,0,0,0,0,0";
 			
 			gameLevel.Value = 1;
 			// Uses += on a fresh save, so the value becomes MAX_NUM_SLINGSHOT plus whatever the

@@ -88,7 +88,6 @@ public class UIImageSelect : MonoBehaviour {
 		}
 		else if(m_imgType == IMG_TYPE_ALBUM)
 		{		
-			byte[] aImage = mAlbumByteImage;
 			UIUserInfo.Instance.SetImageTexture(mProfileImg);
 		}
 		else if(m_imgType == null)
