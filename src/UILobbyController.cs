@@ -315,8 +315,8 @@ public class UILobbyController : MonoBehaviour
     private void SetBulletModel()
     {
         // The three children under the bullet bone are grade models in reverse order: child 2 is
-        // the first grade, child 1 is BULLET2 and child 0 is BULLET3. Exactly one stays active.
-        if (GameManager.Instance.itemSlot1 == 0)
+        // BULLET1, child 1 is BULLET2 and child 0 is BULLET3. Exactly one stays active.
+        if (GameManager.Instance.itemSlot1 == GameManager.bulletGrade.BULLET1)
         {
             Transform bulletTransform = m_gili.transform.FindChild(bulletModelPath).transform;
             bulletTransform.GetChild(2).gameObject.SetActive(true);

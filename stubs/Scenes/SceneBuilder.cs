@@ -1,6 +1,6 @@
 // Stand-in for the scene and prefab files (engine data, not written): builds in code just the
 // objects that the scripts look up or bind, with their names, tags, components, colliders and
-// inspector references, blank art, and the picked numbers of the design kept here as scene data.
+// inspector references, blank art, and the chosen numbers kept here as scene data.
 using System.Reflection;
 using UnityEngine;
 
